@@ -60,14 +60,18 @@ namespace DraveTec.SystemHealthMonitor.Tests
 			HealthMonitor oMonitor = Docs.Monitor(Docs.Standard, Docs.StandardConfig);
 			oMonitor.LoadConfig();
 			XmlElement nodeConfig = Docs.Xml(Docs.Config(""));
+			TestPlugin oPlugin = (TestPlugin)TestPlugin.Created["TestPlugin.P"];
+			oPlugin.Label = "Disk <C:> & <D:>";
 
 			Docs.Domain(oMonitor).SaveConfig(nodeConfig, true);
 			Docs.Domain(oMonitor).Enabled = false;
-			((TestPlugin)TestPlugin.Created["TestPlugin.P"]).Enabled = false;
+			oPlugin.Enabled = false;
+			oPlugin.Label = string.Empty;
 			Docs.Domain(oMonitor).LoadConfig(nodeConfig, true);
 
 			Assert.True(Docs.Domain(oMonitor).Enabled);
-			Assert.True(((TestPlugin)TestPlugin.Created["TestPlugin.P"]).Enabled);
+			Assert.True(oPlugin.Enabled);
+			Assert.Equal("Disk <C:> & <D:>", oPlugin.Label);
 		}
 
 		[Fact]

@@ -28,8 +28,21 @@ namespace DraveTec.SystemHealthMonitor.Tests
 		public TestPlugin(string strInstance, XmlElement nodeInit) : base(strInstance, nodeInit) { Created[Name] = this; }
 
 		public string Note { set { } }
+		public string Label = string.Empty;
 
 		public void Raise(string strText) { DispatchReport(new Report(Name, strText)); }
+
+		protected override void OnLoadConfig(XmlElement nodeParent, XmlNamespaceManager oNSMgr)
+		{
+			base.OnLoadConfig(nodeParent, oNSMgr);
+			Label = GetXmlProperty(nodeParent, oNSMgr, "label", false);
+		}
+
+		protected override void OnSaveConfig(XmlElement nodeParent, XmlNamespaceManager oNSMgr)
+		{
+			base.OnSaveConfig(nodeParent, oNSMgr);
+			SetXmlProperty(nodeParent, "label", Label);
+		}
 
 		protected override void OnEnabledChanged()
 		{

@@ -383,9 +383,9 @@ namespace DraveTec.SystemHealthMonitor.Common
 			// property name as an attribute.
 			XmlElement nodeProp = nodeParent.OwnerDocument.CreateElement(strTagBase + "prop", Constants.ConfigNamespace);
 			nodeProp.SetAttribute("name", strName);
-			// The value is stored as InnerXml. GetXmlProperty reads InnerXml back, so values
-			// round-trip through the same representation.
-			nodeProp.InnerXml = strValue;
+			// The value is stored as InnerText, escaped as plain text. GetXmlProperty reads
+			// InnerText back, so values round-trip through the same representation.
+			nodeProp.InnerText = strValue;
 			// Each call appends a new element. Duplicates are avoided only because SaveConfig
 			// starts from a newly created parent element.
 			nodeParent.AppendChild(nodeProp);
@@ -427,7 +427,7 @@ namespace DraveTec.SystemHealthMonitor.Common
 			// A property element that exists but is empty also yields an empty string, just as a
 			// missing element does when bThrowOnNull is false.
 			if (nodeProp != null)
-				strResult = nodeProp.InnerXml;
+				strResult = nodeProp.InnerText;
 			
 			else if (bThrowOnNull)
 			{

@@ -200,8 +200,10 @@ namespace DraveTec.SystemHealthMonitor.PluginDomains
 				try
 				{
 					// Listeners run one after another on the dispatch thread. Any exception from a
-					// listener is wrapped so that ServiceReportEvents can log it and continue.
-					NewReport(this, new NewReportEventArgs(oReport));
+					// listener is wrapped so that ServiceReportEvents can log it and continue. With no
+					// listener the report has nowhere to go and is dropped.
+					if (NewReport != null)
+						NewReport(this, new NewReportEventArgs(oReport));
 				}
 				catch (Exception e)
 				{
