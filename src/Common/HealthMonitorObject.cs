@@ -529,7 +529,7 @@ namespace DraveTec.SystemHealthMonitor.Common
 		}
 
 		/// <summary>
-		/// The fields at 467–470 are copied from the class attribute in the constructor and are not
+		/// The four fields below are copied from the class attribute in the constructor and are not
 		/// changed afterwards.
 		/// </summary>
 		private string m_strType;
