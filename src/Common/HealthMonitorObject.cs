@@ -439,7 +439,7 @@ namespace DraveTec.SystemHealthMonitor.Common
 			return strResult;
 		}
 
-		/// <summary>Build a list of <c>HealthMonitorInstance-derived</c> classes that are contained in an assembly.</summary>
+		/// <summary>Build a list of <c>HealthMonitorObject</c>-derived classes that are contained in an assembly.</summary>
 		/// <param name="strPath">The assembly's path: <i>e.g.</i>, <c>C:\DotNet\Assemblies\MyObject.dll</c>.</param>
 		/// <param name="oType">The type of <c>HealthMonitorObject</c>-derived class that should be retrieved.</param>
 		private static SortedList GetTypes(string strPath, Type oType)
@@ -450,7 +450,7 @@ namespace DraveTec.SystemHealthMonitor.Common
 			return (GetTypes(oAssembly, oType));
 		}
 
-		/// <summary>Build a list of <c>HealthMonitorInstance-derived</c> classes that are contained in an assembly.</summary>
+		/// <summary>Build a list of <c>HealthMonitorObject</c>-derived classes that are contained in an assembly.</summary>
 		/// <param name="oAssembly">The assembly.</param>
 		/// <param name="oType">The type of <c>HealthMonitorObject</c>-derived class that should be retrieved.</param>
 		private static SortedList GetTypes(Assembly oAssembly, Type oType)
@@ -475,7 +475,7 @@ namespace DraveTec.SystemHealthMonitor.Common
 			return listTypes;
 		}
 
-		/// <summary>Create an instance of a <c>HealthMonitorInstance</c>-derived class.</summary>
+		/// <summary>Create an instance of a <c>HealthMonitorObject</c>-derived class.</summary>
 		/// <param name="nodeInstance"><b>XmlElement</b> containing the instance's configuration.</param>
 		/// <param name="listTypes">List of valid instance <b>System.Type</b>s.</param>
 		private static HealthMonitorObject CreateInstance(XmlElement nodeInstance, SortedList listTypes)
